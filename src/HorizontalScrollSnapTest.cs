@@ -81,11 +81,7 @@ public class HorizontalScrollSnapTest : MonoBehaviour {
 	{
 
 
-		// These keys (car1..car3) are not the BusNStatus keys that BusStatus and
-		// SelectButtonClicked read.
-		PlayerPrefs.SetInt ("car1", 1);
-		PlayerPrefs.SetInt ("car2", 1);
-		PlayerPrefs.SetInt ("car3", 1);
+		Cheat ();
 
 		if (UnlockAllBtn) {
 		
