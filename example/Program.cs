@@ -81,12 +81,12 @@ public static class Program
         {
             if (!o.activeInHierarchy) continue;
             var parts = new List<string> { "  " + o.name };
-            if (o.GetComponent<Text>() is Text text && text) parts.Add("\"" + text.text + "\"");
-            if (o.GetComponent<Image>() is Image image && image) parts.Add($"image {(image.enabled ? "on" : "off")} fill {image.fillAmount:F2}");
-            if (o.GetComponent<Animator>() is Animator animator && animator) parts.Add("animator " + (animator.enabled ? "on" : "off"));
-            if (o.GetComponent<AudioSource>() is AudioSource sound && sound && !sound.enabled) parts.Add("sound off");
-            if (o.GetComponent<Collider>() is Collider collider && collider && !collider.enabled) parts.Add("collider off");
-            if (o.GetComponent<Rigidbody>() is Rigidbody body && body && body.isKinematic) parts.Add("frozen");
+            if (o.GetComponent<Text>() is Text text) parts.Add("\"" + text.text + "\"");
+            if (o.GetComponent<Image>() is Image image) parts.Add($"image {(image.enabled ? "on" : "off")} fill {image.fillAmount:F2}");
+            if (o.GetComponent<Animator>() is Animator animator) parts.Add("animator " + (animator.enabled ? "on" : "off"));
+            if (o.GetComponent<AudioSource>() is AudioSource sound && !sound.enabled) parts.Add("sound off");
+            if (o.GetComponent<Collider>() is Collider collider && !collider.enabled) parts.Add("collider off");
+            if (o.GetComponent<Rigidbody>() is Rigidbody body && body.isKinematic) parts.Add("frozen");
             if (o.transform.parent) parts.Add("in " + o.transform.parent.name);
             var at = o.transform.position.ToString();
             if (at != "(0.0, 0.0, 0.0)") parts.Add("at " + at);

@@ -97,8 +97,10 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            if (!Components.ToList().Aggregate(false, (sent, c) => Engine.Call(c, methodName, value) | sent))
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            bool sent = false;
+            foreach (var c in Components.ToList())
+                sent |= Engine.Call(c, methodName, value);
+            if (!sent) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
     }
 

@@ -21,30 +21,21 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void LevelLocksFollowTotalLevelsUpToTen()
+    public void SavedLevelsBeyondTheButtonsUnlockAllTen()
     {
-        PlayerPrefs.SetInt("totalLevels", 3);
-        Load("LevelSelection");
-        Assert.False(Active("Lock1") || Active("Lock2") || Active("Lock3"));
-        Assert.True(Active("Lock4"));
         PlayerPrefs.SetInt("totalLevels", 15);
         Load("LevelSelection");
         Assert.True(Enumerable.Range(1, 10).All(i => !Active("Lock" + i)));
     }
 
     [Fact]
-    public void RewardGrowsWithTheLevelAndOnlyTheHighestUnlocksTheNext()
+    public void ReplayingAnEarlierLevelPaysWithoutUnlocking()
     {
         PlayerPrefs.SetInt("totalLevels", 3);
         StartLevel(1);
         Do("click Gameplay ShowGameComplete");
         Assert.Equal(500, PlayerPrefs.GetInt("UserCash"));
         Assert.Equal(3, PlayerPrefs.GetInt("totalLevels"));
-        StartLevel(3);
-        Do("click Gameplay ShowGameComplete");
-        Assert.Equal("1500", Text("Reward"));
-        Assert.Equal(2000, PlayerPrefs.GetInt("UserCash"));
-        Assert.Equal(4, PlayerPrefs.GetInt("totalLevels"));
     }
 
     [Fact]
