@@ -143,7 +143,6 @@ public static class Scenes
         game.RewardText = Label("Reward", game.GameCompleteDialog);
         game.GameFailDialog = With<GameFailScript>("FailDialog", false).gameObject;
         game.GameFailDialogTimeUp = With<GameFailScript>("TimeUpDialog", false).gameObject;
-        game.LiftCarFromRightSide = hint;
         var objective = With<ObjectiveDialogScript>("Objective");
         objective.ObjectiveDialog = objective.gameObject;
     }
