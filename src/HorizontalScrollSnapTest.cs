@@ -48,10 +48,16 @@ public class HorizontalScrollSnapTest : MonoBehaviour {
 	void Awake()
 	{
 
-		// Both handlers are added on every Awake and are never removed in this class.
+		// Both handlers are added on every Awake and removed in OnDestroy.
 		StoreEvents.OnSoomlaStoreInitialized += onSoomlaStoreInitialized;
 
 		StoreEvents.OnItemPurchased += onItemPurchased;
+	}
+
+	void OnDestroy()
+	{
+		StoreEvents.OnSoomlaStoreInitialized -= onSoomlaStoreInitialized;
+		StoreEvents.OnItemPurchased -= onItemPurchased;
 	}
 
 	public void onSoomlaStoreInitialized()

@@ -253,6 +253,8 @@ namespace UnityEngine
 
         public static void LoadLevel(int index)
         {
+            foreach (var b in Engine.Objects.SelectMany(o => o.Components.OfType<MonoBehaviour>()).Where(b => b.awoken).ToList())
+                Engine.Call(b, "OnDestroy");
             Engine.Objects.ForEach(o => o.destroyed = true);
             Engine.Objects.Clear();
             Engine.Invokes.Clear();

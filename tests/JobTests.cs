@@ -151,6 +151,8 @@ public class JobTests : GameTest
     public void UnlockAllTakesACompletedPurchaseOnly()
     {
         Load("BusSelection");
+        Load("BusSelection");
+        Assert.Single(StoreEvents.OnItemPurchased.GetInvocationList(), handler => handler.Target is HorizontalScrollSnapTest);
         Do("click Garage UnlockAllButtonClicked", "click Garage RightButtonDown");
         Assert.Contains("not completed", Output);
         Assert.True(Active("locked") && Active("UnlockAll"));
