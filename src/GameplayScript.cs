@@ -77,12 +77,12 @@ public class GameplayScript : MonoBehaviour {
 
 		print ("myCar = " + myCar);
 
-		// Activates Buses[0] through Buses[myCar-1]; SelectedBus is stored one-based, so a stored
-		// 2 shows two objects, and a missing key (0) shows none.
+		// Activates only Buses[myCar-1]; SelectedBus is stored one-based, so a stored 2 shows the
+		// second object, and a missing key (0) shows none.
 		for (int i = 0; i < myCar; i++) 
 		{
 
-			Buses [i].SetActive (true);
+			Buses [i].SetActive (i == myCar - 1);
 		}
 
 

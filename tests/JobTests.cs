@@ -209,7 +209,7 @@ public class JobTests : GameTest
         PlayerPrefs.SetInt("CurrentLevel", 2);
         Load("Level 2");
         Assert.True(Active("Forklift Cargo Game ENV 1(Clone)"));
-        Assert.True(Active("Bus1") && Active("Bus2") && !Active("Bus3"));
+        Assert.True(!Active("Bus1") && Active("Bus2") && !Active("Bus3"));
         Assert.True(Active("Objective") && !Active("Left") && !Active("Right") && !Active("SteeringWheel"));
         Do("click Objective OkButtonClicked");
         Assert.True(GameplayScript.isGameStarted);
