@@ -55,6 +55,7 @@ public class GameplayScript : MonoBehaviour {
 	void Start () {
 	
 		isGameComplete = false;
+		isGameStarted = false;
 
 		currentTime = LevelTime;
 

@@ -217,6 +217,8 @@ public class JobTests : GameTest
         PlayerPrefs.SetInt("CurrentLevel", 1);
         Load("Level 1");
         Assert.False(Active("Bus1"));
+        Do("wait 1");
+        Assert.Equal("", Text("Time"));
     }
 
     [Fact]

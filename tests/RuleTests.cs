@@ -53,6 +53,7 @@ public class RuleTests : GameTest
         PlayerPrefs.SetInt("CurrentLevel", 1);
         Application.LoadLevel("Level 1");
         Object.FindObjectOfType<GameplayScript>().LevelTime = 65.5f;
+        Engine.Frame(Program.Step);
         Do("click Objective OkButtonClicked");
         Assert.Equal("1 : 05", Text("Time"));
     }
