@@ -19,7 +19,6 @@ public abstract class GameTest
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
         GameConstants.soomlaInit = false;
-        GameplayScript.isGameStarted = false;
         PauseMenuScript.isGamePaused = false;
         Advertisement.ready = true;
         Console.SetOut(output);
