@@ -36,7 +36,7 @@ public class GameplayScript : MonoBehaviour {
 	{
 
 
-		GameObject light = Instantiate(Resources.Load ("Forklift Cargo Game ENV 1")) as GameObject;
+		Instantiate(Resources.Load ("Forklift Cargo Game ENV 1"));
 
 
 		lightmain = GameObject.Find ("Lights");
