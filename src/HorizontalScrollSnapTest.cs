@@ -525,13 +525,13 @@ public class HorizontalScrollSnapTest : MonoBehaviour {
 		case UnityEngine.Advertisements.ShowResult.Finished:
 			Debug.Log ("The ad was successfully shown.");
 
-			int x = PlayerPrefs.GetInt ("UserCash");
+			int usercash = PlayerPrefs.GetInt ("UserCash");
 
-			x = x + 500;
+			usercash = usercash + 500;
 
-			PlayerPrefs.SetInt ("UserCash", x);
+			PlayerPrefs.SetInt ("UserCash", usercash);
 
-			UserCashText.text = x + "";
+			UserCashText.text = usercash + "";
 
 			break;
 		case UnityEngine.Advertisements.ShowResult.Skipped:
