@@ -133,14 +133,6 @@ public class HorizontalScrollSnapTest : MonoBehaviour {
 
 		usercash.text = " " + PlayerPrefs.GetInt ("UserCash", 0);
 
-		// Bus 1 defaults to owned and the others to locked; these locals are not read again in
-		// Start.
-		int status1 =  PlayerPrefs.GetInt ("Bus1Status", 1);
-		int status2 =  PlayerPrefs.GetInt ("Bus2Status", 0);
-		int status3 =  PlayerPrefs.GetInt ("Bus3Status", 0);
-		int status4 =  PlayerPrefs.GetInt ("Bus4Status", 0);
-
-
 		// Store initialization is guarded by a static flag so returning to this scene does not
 		// initialize it again.
 		if (!GameConstants.soomlaInit) {
