@@ -6,9 +6,9 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// One test a job, in the order of the job list.
+/// Plays each part of the game once, as a player would.
 /// </summary>
-public class JobTests : GameTest
+public class PlayTests : GameTest
 {
     [Fact]
     public void MenuCameraGlidesToTheNewMount()
